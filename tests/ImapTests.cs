@@ -24,6 +24,8 @@ namespace ImapDownloader.Tests
 		private readonly System.Windows.Forms.Timer _dialogs = new System.Windows.Forms.Timer { Interval = 50 };
 		private Action<ProxySettings> _proxyDialog;
 		private Imap _form;
+		private ImapClient _client;
+		private readonly int[] _progressPeaks = new int[2];
 
 		public ImapTests()
 		{
@@ -59,6 +61,12 @@ namespace ImapDownloader.Tests
 			Set("txtFolder", folder);
 			((ComboBox)Find("cbxSecurity")).SelectedIndex = security;
 			foreach (string file in Directory.GetFiles(_form.MailsDir)) File.Delete(file);
+			// Runs on the worker thread right after the form's own Progress handler has set the bars.
+			var bars = new[] { (ProgressBar)Find("progressBarTotal"), (ProgressBar)Find("progressBar") };
+			_client = (ImapClient)typeof(Imap).GetField("imapClient", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_form);
+			_client.Progress += delegate {
+				for (int i = 0; i < 2; i++) _progressPeaks[i] = Math.Max(_progressPeaks[i], bars[i].Value);
+			};
 		}
 
 		private Control Find(string name)
@@ -84,25 +92,20 @@ namespace ImapDownloader.Tests
 			get { return Directory.GetFiles(_form.MailsDir).Select(Path.GetFileName).OrderBy(f => f).ToArray(); }
 		}
 
-		/// <summary>Pumps messages until the condition holds; returns the highest values of both progress bars.</summary>
-		private int[] PumpUntil(Func<bool> done)
+		private void PumpUntil(Func<bool> done)
 		{
-			var peaks = new int[2];
 			var watch = Stopwatch.StartNew();
 			while (!done()) {
 				Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60), "timed out; log: " + string.Join(" | ", Log));
 				Application.DoEvents();
 				Thread.Sleep(1);
-				peaks[0] = Math.Max(peaks[0], ((ProgressBar)Find("progressBarTotal")).Value);
-				peaks[1] = Math.Max(peaks[1], ((ProgressBar)Find("progressBar")).Value);
 			}
-			return peaks;
 		}
 
-		private int[] Download()
+		private void Download()
 		{
 			Button("btnDownload").PerformClick();
-			return PumpUntil(() => Log.LastOrDefault() == "Disconnected.");
+			PumpUntil(() => Log.LastOrDefault() == "Disconnected.");
 		}
 
 		private void AssertIdle()
@@ -120,7 +123,7 @@ namespace ImapDownloader.Tests
 		public void Download_SavesEveryMessage_ThenSkipsThem(int security, string port, string folder, int count)
 		{
 			Open(security, port, folder);
-			int[] peaks = Download();
+			Download();
 
 			AssertIdle();
 			Assert.Empty(_shown);
@@ -128,8 +131,7 @@ namespace ImapDownloader.Tests
 			Assert.Equal(Enumerable.Range(1, count).Select(uid => uid + ".eml"), Saved);
 			string[] subjects = Saved.Select(f => File.ReadAllLines(Path.Combine(_form.MailsDir, f)).First(l => l.StartsWith("Subject:"))).ToArray();
 			Assert.Equal(count, subjects.Distinct().Count());
-			Assert.Equal(100, peaks[0]);
-			Assert.True(peaks[1] > 0);
+			Assert.Equal(new[] { 100, 100 }, _progressPeaks);
 			string login = File.ReadAllLines("/tmp/imapdownloader-servers/dovecot.log").Last(l => l.Contains("Login: user=<tester>"));
 			Assert.Equal(security > 0, login.Contains(", TLS,"));
 
@@ -179,14 +181,23 @@ namespace ImapDownloader.Tests
 		public void Cancel_StopsTheDownload()
 		{
 			Open();
-			Button("btnDownload").PerformClick();
-			PumpUntil(() => Log.Any(l => l.StartsWith("Retrieving message")));
-			Assert.Equal("Cancel", Button("btnDownload").Text);
-			Button("btnDownload").PerformClick();
-			PumpUntil(() => Log.Last() == "Disconnected.");
+			// Pressed on the form's thread while the first message transfers.
+			string caption = null;
+			ImapProgressEventHandler press = null;
+			press = delegate {
+				_client.Progress -= press;
+				_form.Invoke(new Action(() => {
+					caption = Button("btnDownload").Text;
+					Button("btnDownload").PerformClick();
+				}));
+			};
+			_client.Progress += press;
+			Download();
 
+			Assert.Equal("Cancel", caption);
+			Assert.StartsWith(Failed, Assert.Single(_shown));
 			AssertIdle();
-			Assert.True(Saved.Length < 3);
+			Assert.Empty(Saved);
 		}
 
 		[Fact]
