@@ -240,6 +240,9 @@ namespace ImapDownloader
 				imapClient.EndDownloadMessage(e.AsyncResult);
 			}
 			catch (Exception exc) {
+				// A failed or cancelled download may leave its file partly written, and the next
+				// run would skip it as existing.
+				File.Delete(MailsDir + "\\" + GetFilename(_list[_index - 1].UniqueId) + ".eml");
 				ShowError(exc);
 				Disconnect();
 				return;

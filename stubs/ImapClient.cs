@@ -145,12 +145,15 @@ namespace ComponentSoft.Net.Mail
 			return (ImapMessageCollection)End(asyncResult);
 		}
 
-		/// <summary>Saves the message's raw bytes, as the server sends them, to the file at path.</summary>
+		/// <summary>
+		/// Saves the message's raw bytes, as the server sends them, to the file at path. The file is
+		/// created before the transfer, so a download that fails or is cancelled leaves it behind.
+		/// </summary>
 		public IAsyncResult BeginDownloadMessage(string uniqueId, string path)
 		{
 			return Begin(token => {
-				using (Stream message = _folder.GetStream(UniqueId.Parse(uniqueId), token, this))
-				using (Stream file = File.Create(path)) {
+				using (Stream file = File.Create(path))
+				using (Stream message = _folder.GetStream(UniqueId.Parse(uniqueId), token, this)) {
 					message.CopyTo(file);
 				}
 				return null;
